@@ -144,6 +144,7 @@ public class SurveyManager : MonoBehaviour
 
         //Display the smissionText to player
         submitNotification_txt.text = submitText;
+        animController.ShowSubmitNotification();
     }
 
 
