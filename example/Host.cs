@@ -70,8 +70,7 @@ public static class Host
                 target.GetComponent<Slider>().value = Number(words[2]);
                 break;
             case "tap":
-                var point = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                Touchscreen.Press(new Vector2(Number(point[1]), Number(point[2])));
+                Touchscreen.Press(new Vector2(Number(words[1]), Number(words[2])));
                 Touchscreen.Release();
                 break;
             case "wait":
