@@ -46,6 +46,7 @@ public class ObjectPool : MonoBehaviour
     int maxZPieceNumb = 20;
     int zPiecePoolListCount ;
     List<IObjectPool<GameObject>> zPiecesObjectPoolList;
+    Dictionary<GameObject, IObjectPool<GameObject>> zPieceOwnerPool = new Dictionary<GameObject, IObjectPool<GameObject>>();
 
     // SINGLETON
     static ObjectPool _instance;
@@ -83,41 +84,41 @@ public class ObjectPool : MonoBehaviour
 
         // Collection check is off, so returning a piece twice is not caught by the pool.
         ariesPool = new ObjectPool<GameObject>
-            (CreateAriesPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+            (CreateAriesPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         taurusPool = new ObjectPool<GameObject>
-          (CreateTaurusPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+          (CreateTaurusPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         geminiPool = new ObjectPool<GameObject>
-            (CreateGeminiPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+            (CreateGeminiPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         cancerPool = new ObjectPool<GameObject>
-          (CreateCancerPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+          (CreateCancerPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         leoPool = new ObjectPool<GameObject>
-          (CreateLeoPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+          (CreateLeoPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         virgoPool = new ObjectPool<GameObject>
-          (CreateVirgoPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+          (CreateVirgoPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         libraPool = new ObjectPool<GameObject>
-         (CreateLibraPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+         (CreateLibraPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         scorpioPool = new ObjectPool<GameObject>
-         (CreateScorpioPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+         (CreateScorpioPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         sagittariusPool = new ObjectPool<GameObject>
-         (CreateSagittariusPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+         (CreateSagittariusPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         capricornPool = new ObjectPool<GameObject>
-         (CreateCapricornPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+         (CreateCapricornPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
         aquariusPool = new ObjectPool<GameObject>
-        (CreateAquariusPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+        (CreateAquariusPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
 
         piscesPool = new ObjectPool<GameObject>
-       (CreatePiscesPiece, GetPieceFromPool, ReturnPieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
+       (CreatePiscesPiece, GetPieceFromPool, ReleasePieceToPool, DestroyZodiacPiece, false, minZPieceNumb, maxZPieceNumb);
 
 
         // The order here only sets list indices; each pool has an equal chance of being picked.
@@ -142,10 +143,16 @@ public class ObjectPool : MonoBehaviour
     {
         // An exclusive upper bound covers every pool index from 0 to count minus 1.
         int randomPoolIdex = UnityEngine.Random.Range(0, zPiecePoolListCount);
-        return zPiecesObjectPoolList[randomPoolIdex].Get();
+        GameObject zPiece = zPiecesObjectPoolList[randomPoolIdex].Get();
+        // remember the pool, so the piece goes back to the one it came from
+        zPieceOwnerPool[zPiece] = zPiecesObjectPoolList[randomPoolIdex];
+        return zPiece;
     }
 
     public void ReturnPieceToPool(GameObject zodiacPiece)
+    { zPieceOwnerPool[zodiacPiece].Release(zodiacPiece); }
+
+    void ReleasePieceToPool(GameObject zodiacPiece)
     { zodiacPiece.SetActive(false); }
 
     void GetPieceFromPool(GameObject zodiacPiece)

@@ -93,6 +93,7 @@ public class PlayerController : MonoBehaviour
             OnPieceTouched(gloveWorldPos);
 
             //After the delay, return glove to default position;
+            StopCoroutine("MoveGloveToDefaultPosition");
             StartCoroutine("MoveGloveToDefaultPosition");
 
         }

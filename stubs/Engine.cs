@@ -21,6 +21,7 @@ namespace UnityEngine
         class Routine
         {
             public MonoBehaviour owner;
+            public string name;
             public IEnumerator steps;
             public float resumeAt;
         }
@@ -158,11 +159,16 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps)
+        internal static void StartRoutine(MonoBehaviour owner, string name, IEnumerator steps)
         {
-            var routine = new Routine { owner = owner, steps = steps };
+            var routine = new Routine { owner = owner, name = name, steps = steps };
             routines.Add(routine);
             Step(routine);
+        }
+
+        internal static void StopRoutines(MonoBehaviour owner, string name)
+        {
+            routines.RemoveAll(routine => routine.owner == owner && routine.name == name);
         }
 
         static void Step(Routine routine)

@@ -142,7 +142,13 @@ namespace UnityEngine
         // Runs the named coroutine method up to its first yield; the engine resumes it
         public void StartCoroutine(string methodName)
         {
-            Engine.StartRoutine(this, (System.Collections.IEnumerator)Engine.Call(this, methodName));
+            Engine.StartRoutine(this, methodName, (System.Collections.IEnumerator)Engine.Call(this, methodName));
+        }
+
+        // Stops every coroutine of this script started under that name
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopRoutines(this, methodName);
         }
     }
 

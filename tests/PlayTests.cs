@@ -94,7 +94,9 @@ public class PlayTests
         Assert.InRange(Player.seen.Count - before, 8, 10);
         before = Player.seen.Count;
         Player.Defend(10);
-        Assert.InRange(Player.seen.OfType<ZodiacPieceController>().Count() - before, 18, 21);
+        Assert.InRange(Player.seen.Select(s => s.piece).OfType<ZodiacPieceController>().Count() - before, 18, 21);
+        // Tapped pieces go back to their sign's pool and come out again, at most two of a sign
+        Assert.InRange(Player.seen.Select(s => s.piece).Distinct().Count(), 1, 24);
     }
 
     [Fact]
@@ -157,7 +159,7 @@ public class PlayTests
     {
         Player.Start("HuntMode_btn");
         Player.Defend(14.5f);
-        var xs = Player.seen.Select(p => p.transform.position.x).ToList();
+        var xs = Player.seen.Select(s => s.x).ToList();
         for (int round = 0; round < 3; round++)
         {
             Assert.Equal(5, xs.Skip(round * 5).Take(5).Distinct().Count());
@@ -171,6 +173,6 @@ public class PlayTests
     {
         Player.Start(mode);
         Player.Defend(seconds);
-        Assert.Equal(bosses, Player.seen.OfType<ZodiacBossPieceController>().Count());
+        Assert.Equal(bosses, Player.seen.Select(s => s.piece).OfType<ZodiacBossPieceController>().Count());
     }
 }

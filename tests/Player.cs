@@ -9,14 +9,17 @@ using Xunit;
 // Plays through the host as a player would
 static class Player
 {
-    // Each piece and boss seen while defending, oldest first
-    public static readonly List<MonoBehaviour> seen = new List<MonoBehaviour>();
+    // Each piece and boss seen coming in while defending, oldest first, with its x then
+    public static readonly List<(MonoBehaviour piece, float x)> seen = new List<(MonoBehaviour piece, float x)>();
+    // What was still falling after the last taps
+    static List<MonoBehaviour> standing = new List<MonoBehaviour>();
 
     // Boots to the menu, then clicks a mode button and lets the scene load
     public static void Start(string modeButton)
     {
         Scenes.Boot();
         seen.Clear();
+        standing.Clear();
         Host.Run("click " + modeButton);
         Host.Run("wait 0.1");
     }
@@ -38,12 +41,13 @@ static class Player
         for (float time = 0; time < seconds; time += 0.5f)
         {
             Host.Run("wait 0.5");
-            seen.AddRange(Falling().Except(seen).OrderBy(s => s.transform.position.y));
+            seen.AddRange(Falling().Except(standing).OrderBy(s => s.transform.position.y).Select(s => (s, s.transform.position.x)));
             if (stop?.Invoke() == true)
             {
                 return;
             }
             Falling().ForEach(s => Tap(s.transform.position));
+            standing = Falling();
         }
     }
 
