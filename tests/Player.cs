@@ -41,12 +41,13 @@ static class Player
         for (float time = 0; time < seconds; time += 0.5f)
         {
             Host.Run("wait 0.5");
-            seen.AddRange(Falling().Except(standing).OrderBy(s => s.transform.position.y).Select(s => (s, s.transform.position.x)));
+            var falling = Falling();
+            seen.AddRange(falling.Except(standing).OrderBy(s => s.transform.position.y).Select(s => (s, s.transform.position.x)));
             if (stop?.Invoke() == true)
             {
                 return;
             }
-            Falling().ForEach(s => Tap(s.transform.position));
+            falling.ForEach(s => Tap(s.transform.position));
             standing = Falling();
         }
     }
