@@ -15,8 +15,8 @@ public class AnimController_menuScene : MonoBehaviour
     {
         // Needs scene objects named "PlayGame_panel" and "TakeSurvey_panel"; Find returning null
         // makes GetComponent throw before the null check.
-        playSelect_panel = GameObject.Find("PlayGame_panel").GetComponent<Transform>();
-        takeSurvey_panel = GameObject.Find("TakeSurvey_panel").GetComponent<Transform>();
+        playSelect_panel = GameObject.Find(GameObjectName.playSelectPanel).GetComponent<Transform>();
+        takeSurvey_panel = GameObject.Find(GameObjectName.surveyPanel).GetComponent<Transform>();
 
         if (playSelect_panel != null && takeSurvey_panel != null)
         {
@@ -41,12 +41,12 @@ public class AnimController_menuScene : MonoBehaviour
     public void OpenPlayModeSelectPanel()
     {
         // Trigger names must match the Animator controller parameters on each panel.
-        playModeSelect_anim.SetTrigger("OpenPanel");
+        playModeSelect_anim.SetTrigger(AnimTags.openPanel);
     }
 
     public void OpenTakeSurveyPanel()
     { 
-        takeSurvey_anim.SetTrigger("OpenPanel");
+        takeSurvey_anim.SetTrigger(AnimTags.openPanel);
     }
 
 
@@ -54,12 +54,12 @@ public class AnimController_menuScene : MonoBehaviour
 
     public void ClosePlayModeSelectPanel()
     {
-        playModeSelect_anim.SetTrigger("ClosePanel");
+        playModeSelect_anim.SetTrigger(AnimTags.closePanel);
     }
 
     public void CloseTakeSurveyPanel()
     {
-        takeSurvey_anim.SetTrigger("ClosePanel");
+        takeSurvey_anim.SetTrigger(AnimTags.closePanel);
     }
 
 
@@ -70,6 +70,6 @@ public class AnimController_menuScene : MonoBehaviour
     {
         // The "AppearBriefly" trigger goes to the survey panel's animator, so that controller must
         // define it.
-        takeSurvey_anim.SetTrigger("AppearBriefly");
+        takeSurvey_anim.SetTrigger(AnimTags.showNotification);
     }
 }

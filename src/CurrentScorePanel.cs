@@ -13,7 +13,7 @@ public class CurrentScorePanel : MonoBehaviour
         currentScore = GetComponent<TextMeshProUGUI>();
 
         /*set HighScoreManager by finding it in the scene and getting the component*/
-        highScoreMan = GameObject.Find("InfiniteModeManager").GetComponent<HighscoreManager>();
+        highScoreMan = GameObject.Find(GameObjectName.InfiniteMan).GetComponent<HighscoreManager>();
         if(highScoreMan == null ) 
         {
             Debug.LogError("Cant find gameObject named InfiniteModeManager in scene, " +

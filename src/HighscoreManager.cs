@@ -34,7 +34,7 @@ public class HighscoreManager : MonoBehaviour
     {
         // Needs a scene object named exactly "CurrentScore_txt"; a missing object throws at
         // GetComponent before the check.
-        currentScore_txt = GameObject.Find("CurrentScore_txt").GetComponent<TextMeshProUGUI>();
+        currentScore_txt = GameObject.Find(GameObjectName.currentScore_txt).GetComponent<TextMeshProUGUI>();
         if(currentScore_txt == null)
         {
             Debug.LogError("Either of this object is null, try naming a gameObject, CurrentScore_txt");
@@ -44,7 +44,7 @@ public class HighscoreManager : MonoBehaviour
 
 
         //FOR DISPLAY PURPOSES ONLY
-        lastHighScore = PlayerPrefs.GetInt("PlayerHighestScore", 0);
+        lastHighScore = PlayerPrefs.GetInt(PlayerPrefsName.highScore, 0);
         DisplayHighScore();
     }
 
@@ -76,7 +76,7 @@ public class HighscoreManager : MonoBehaviour
         {
             // "PlayerHighestScore" is the shared key also read by HighscorePanel and zeroed by the
             // menu reset.
-            PlayerPrefs.SetInt("PlayerHighestScore", currentScore);
+            PlayerPrefs.SetInt(PlayerPrefsName.highScore, currentScore);
         }
     }
 

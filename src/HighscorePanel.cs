@@ -19,7 +19,7 @@ public class HighscorePanel : MonoBehaviour
 
         /*Display the high score by setting the textMeshPro element component text 
         reference to the player highscore gotten from player prefs */
-        highScore.text = PlayerPrefs.GetInt("PlayerHighestScore", 0).ToString();
+        highScore.text = PlayerPrefs.GetInt(PlayerPrefsName.highScore, 0).ToString();
     }
 
 

@@ -63,7 +63,7 @@ public class SurveyManager : MonoBehaviour
 
 
         //CHECK IF USER HAS FILLED OUT SURVEY OR NOT
-        if (PlayerPrefs.GetInt("HasPlayerFilledSurvey", 0) == 0)
+        if (PlayerPrefs.GetInt(UserPrefs.filledSurvey, UserPrefs.surveyNotFilled) == UserPrefs.surveyNotFilled)
         {
             //If user hasnt filled the forms; Add eventHandler to this button -- Note* Button will be disabled
             //if the user has submitted the forms
@@ -130,7 +130,7 @@ public class SurveyManager : MonoBehaviour
         {
            await taskup;
            Debug.Log("Submitted successsfulli");
-           PlayerPrefs.SetInt("HasPlayerFilledSurvey", 1);
+           PlayerPrefs.SetInt(UserPrefs.filledSurvey, UserPrefs.surveyFilled);
             //There is no need to disable the signup button, cause the SurveyFillForms GameObject is going to be disabled anyway
             
             submitText = "Submission successful... Welcome onboard";
@@ -138,7 +138,7 @@ public class SurveyManager : MonoBehaviour
         catch (System.Exception e)
         {
             // A failed write leaves the survey marked unfilled so the player can submit again.
-            PlayerPrefs.SetInt("HasPlayerFilledSurvey", 0);
+            PlayerPrefs.SetInt(UserPrefs.filledSurvey, UserPrefs.surveyNotFilled);
             submitText = "Submission error... Error: " + e.Message;
         }
 

@@ -30,14 +30,14 @@ public class UIManager : MonoBehaviour
         gameWon_panel.SetActive(false);
         // Requires an object named exactly ZodiacManager carrying this component in every scene
         // that uses this UI.
-        zodMan = GameObject.Find("ZodiacManager").GetComponent<ZodiacInstantiateManager>();
+        zodMan = GameObject.Find(GameObjectName.zodiacManager).GetComponent<ZodiacInstantiateManager>();
 
         // The countdown text and TimerManager are only fetched in the timed mode, and UpdateUi
         // only reads them in that mode.
         if(!zodMan.isInfiniteMode) // if is hyper mode get countdown text reference
         {
-            countDownTxt = GameObject.Find("CountDownTimer_text").GetComponent<TextMeshProUGUI>();
-            timerManager = GameObject.Find("ZodiacManager").GetComponent<TimerManager>();
+            countDownTxt = GameObject.Find(GameObjectName.countDownText).GetComponent<TextMeshProUGUI>();
+            timerManager = GameObject.Find(GameObjectName.zodiacManager).GetComponent<TimerManager>();
 
             if(countDownTxt == null || timerManager == null)
             { Debug.LogError("Couldnt find either of these gameObject with names, CountDownTimer_txt, ZodiacManager,  ensure the gameObject are named properly"); }

@@ -48,19 +48,19 @@ public class UIManager_menuScene : MonoBehaviour
     {
         // Build index 1 is the scene this button loads; reordering scenes in build settings
         // changes the target.
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(SceneTags.hyperModeScene);
     }
 
     void LoadInfiniteModeScene() 
     { 
         // Build index 2 is the other mode's scene and must match the build settings order.
-        SceneManager.LoadScene(2); 
+        SceneManager.LoadScene(SceneTags.infiniteModeScene); 
     }
     
     void ResetGame() 
     {
         // Only the stored high score is zeroed; the survey flag is left as it is.
-        PlayerPrefs.SetInt("PlayerHighestScore", 0);
+        PlayerPrefs.SetInt(PlayerPrefsName.highScore, 0);
     }
     
     void QuitGame() 

@@ -41,7 +41,7 @@ public class WaveTimerCountDown : MonoBehaviour
 
         // Requires a scene object named "CountDownTimer_text"; this overrides any reference set in
         // the inspector.
-        waveDuration_txt = GameObject.Find("CountDownTimer_text").GetComponent<TextMeshProUGUI>();
+        waveDuration_txt = GameObject.Find(GameObjectName.countDownText).GetComponent<TextMeshProUGUI>();
     }
 
     // Update is called once per frame

@@ -73,7 +73,7 @@ public class ZodiacInstantiateManager : MonoBehaviour
         {
             // Only looked up in infinite mode, so the scene must then contain an object with
             // exactly this name carrying a WaveTimerCountDown.
-            waveScript_infiteMode = GameObject.Find("InfiniteModeManager").GetComponent<WaveTimerCountDown>();
+            waveScript_infiteMode = GameObject.Find(GameObjectName.InfiniteMan).GetComponent<WaveTimerCountDown>();
             // Speed rises once per wave in infinite mode instead of on the timer used in the timed
             // mode.
             waveScript_infiteMode.OnWaveNumberIncreased.AddListener(CalculateZPieceSpeed_InfiniteMode);
