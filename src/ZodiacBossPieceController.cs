@@ -108,7 +108,7 @@ public class ZodiacBossPieceController : MonoBehaviour
 
 
     //Called when calculating the percentage of how much health bar scaling should be
-    public float GetHealthPercent() { return (float)currentHealth / myMaxHealth; } 
+    public float GetHealthPercent() { return currentHealth / myMaxHealth; } 
 
 
     void UpdateHealthBar()
