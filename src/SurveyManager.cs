@@ -27,7 +27,7 @@ public class SurveyManager : MonoBehaviour
 
     [Header("FirebaseVariables")]
     FirebaseFirestore firestore;
-    string surveyDoc = "Survey"; //Name of doc to add to firestore
+    string surveyCollection = "Survey"; //Name of the firestore collection the survey docs are added to
     string playCountDoc = "NumberOfPlays"; //Name of specific document for tracking number of plays across all players
     string playCount_field = "NumberOfPlays";
     string regESportPlayersCount_field = "NumberOfRegPlayersForETournament"; //same as above
@@ -73,7 +73,7 @@ public class SurveyManager : MonoBehaviour
 
             //Firestore-specific : Attach EventHandler to the call back of the OnChanged 
             //event
-            firestore.Collection(surveyDoc).Document(playCountDoc).Listen(OnDocChanged);
+            firestore.Collection(surveyCollection).Document(playCountDoc).Listen(OnDocChanged);
         }
 
         else 
@@ -123,12 +123,12 @@ public class SurveyManager : MonoBehaviour
 
         // Document() with no id creates a new auto-id document each call, so repeated submits
         // store duplicates.
-        Task taskup = firestore.Collection(surveyDoc).Document().SetAsync(surveyResponses);
+        Task uploadTask = firestore.Collection(surveyCollection).Document().SetAsync(surveyResponses);
 
         string submitText = " "; //default text on the UI Text
         try
         {
-           await taskup;
+           await uploadTask;
            Debug.Log("Submitted successsfulli");
            PlayerPrefs.SetInt(UserPrefs.filledSurvey, UserPrefs.surveyFilled);
             //There is no need to disable the signup button, cause the SurveyFillForms GameObject is going to be disabled anyway
