@@ -74,9 +74,9 @@ public class PlayerController : MonoBehaviour
         {
             //Convert mouse screen position to world position for our glove --
 
-            Vector3 mouseWorldPos = new Vector3(screenPosition.x, screenPosition.y, cameraMain.nearClipPlane);
+            Vector3 mouseScreenPos = new Vector3(screenPosition.x, screenPosition.y, cameraMain.nearClipPlane);
 
-            Vector3 gloveWorldPos = cameraMain.ScreenToWorldPoint(mouseWorldPos);
+            Vector3 gloveWorldPos = cameraMain.ScreenToWorldPoint(mouseScreenPos);
             // z is forced to 0 so the glove stays in the 2D play plane used by OverlapPoint.
             gloveWorldPos.z = 0.0f;
 
